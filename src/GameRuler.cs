@@ -24,7 +24,11 @@ public class GameRuler :MonoBehaviour
 	// Update is called once per frame
 	void Update () 
 	{
-	    
+        //ボールがピンを通り過ぎたらターンを進める
+        if (ballObj.transform.position.z > spawner.transform.position.z)
+        {
+            NextTurn();
+        }
 	}
 
     /** @brief ユーザーのスコアを計算する関数 */
