@@ -78,7 +78,8 @@ public class Host
         Set(ruler, ("gameParameter", Parameter), ("ballObj", Ball), ("missionObserver", observer), ("spawner", Spawner));
 
         Options = new GameObject("Options");
-        Set(Options.AddComponent<OptionController>(), ("gameParameter", Parameter), ("inputManager", input),
+        // The panel's sound is missing art: a blank clip stands in.
+        Set(Options.AddComponent<OptionController>(), ("gameParameter", Parameter), ("inputManager", input), ("audio", new AudioClip()),
             ("closeWidgetButton", Child(Options, "Close").AddComponent<Button>()), ("quitGameButton", Child(Options, "Quit").AddComponent<Button>()));
 
         Plane = new GameObject("Plane");
