@@ -15,12 +15,18 @@ public class JobTests
         return host;
     }
 
-    /// A flick up the screen, the given number of pins knocked, and the frames for the ball to pass.
-    internal static void Throw(Host host, int pins)
+    /// A drag and a flick up the screen.
+    internal static void Flick(Host host)
     {
         host.Run("down 640 100");
         host.Run("move 640 300");
         host.Run("up 640 300");
+    }
+
+    /// A flick, the given number of pins knocked, and the frames for the ball to pass.
+    internal static void Throw(Host host, int pins)
+    {
+        Flick(host);
         host.Run("knock " + pins);
         host.Run("frame 3");
     }
@@ -69,9 +75,7 @@ public class JobTests
     {
         var host = NewGame();
         host.Run("key LeftArrow 140");
-        host.Run("down 640 100");
-        host.Run("move 640 300");
-        host.Run("up 640 300");
+        Flick(host);
         Assert.Equal(40, BallBody(host).velocity.z, 3);
         var position = host.Ball.transform.position;
         host.Run("down 100 100");

@@ -30,9 +30,7 @@ public class RuleTests
     public void PinsAreClearedBetweenThrowsRespawnedEachRoundAndCountedAcrossRounds()
     {
         var host = JobTests.NewGame();
-        host.Run("down 640 100");
-        host.Run("move 640 300");
-        host.Run("up 640 300");
+        JobTests.Flick(host);
         host.Run("knock 4");
         var spot = host.Pins[9].transform.position;
         host.Pins[9].transform.position = spot + new Vector3(0.1f, 0, 0);

@@ -17,7 +17,7 @@ namespace UnityEngine
         /// Update and OnGUI on active scripts, and at the end a scene load that was asked for.
         public static void RunFrame(Action events = null)
         {
-            var scripts = objects.SelectMany(obj => obj.components.OfType<MonoBehaviour>()).ToList();
+            var scripts = Scripts();
             foreach (var script in scripts)
             {
                 if (!script.started && script.gameObject.activeInHierarchy)
@@ -37,6 +37,11 @@ namespace UnityEngine
             GUI.EndFrame();
             Input.EndFrame();
             SceneManagement.SceneManager.LoadAskedScene();
+        }
+
+        internal static List<MonoBehaviour> Scripts()
+        {
+            return objects.SelectMany(obj => obj.components.OfType<MonoBehaviour>()).ToList();
         }
 
         private static void CallStarted(List<MonoBehaviour> scripts, string method)
@@ -82,7 +87,7 @@ namespace UnityEngine.SceneManagement
             askedScene = null;
             Engine.objects.Clear();
             build();
-            foreach (var script in Engine.objects.SelectMany(obj => obj.components.OfType<MonoBehaviour>()).ToList())
+            foreach (var script in Engine.Scripts())
             {
                 Engine.Call(script, "Awake");
             }
