@@ -81,9 +81,6 @@ public class BallController : MonoBehaviour
         mousePosition.y += 0.7f;
 
         SetThrowPosition(mousePosition);
-        // The scaled position is stored as the next reference, so the following frame's offset
-        // mixes screen pixels with world units.
-        prevMousePosition   = mousePosition;
     }
 
     /** @brief ボールを投げるメソッドを実行 */
@@ -126,10 +123,10 @@ public class BallController : MonoBehaviour
         if (gameParameter.DeathBlowCredit >= 1)
         {
             deathBlow.Play();
-        }
 
-        //クレジットを消費
-        gameParameter.DeathBlowCredit--;
+            //クレジットを消費
+            gameParameter.DeathBlowCredit--;
+        }
     }
 
     public void CanThrowOn()

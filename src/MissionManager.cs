@@ -138,15 +138,15 @@ public class MissionManager: MonoBehaviour
 
     public int ExecNextMission()
     {
-        // i is used as a mission number here although the loop runs over running-slot indices.
+        // The loop runs over running-slot indices; each slot holds a mission number.
         for( int i = 0; i < execMissionNumber; i++ )
         {
             if (WhetherOrNotMissionSucceededExec(i) == true)
             {
                 continue;
             }
-            RegistryExecuteMissionNumber(new int[] {i}, 1);
-            return i;
+            RegistryExecuteMissionNumber(new int[] {execMissionList[i]}, 1);
+            return execMissionList[i];
         }
         return -1;
     }

@@ -36,7 +36,7 @@ public class OptionController : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
         // Pushed every frame while active, so it overrides the arrow-key changes in GameParameter.
-        // While the panel is hidden, those changes stick but the sliders keep their old values.
+        // While the panel is hidden, those changes stick, and ShowWidget takes them into the sliders.
         gameParameter.HeightScrollPercentage    = moveHeightPercentage;
         gameParameter.PlayerPower               = playerPower;
 	}
@@ -75,6 +75,9 @@ public class OptionController : MonoBehaviour {
     /** @brief ウィジェットを表示 */
     public void ShowWidget()
     {
+        //表示前に現在のパラメータをスライダーへ反映
+        moveHeightPercentage    = gameParameter.HeightScrollPercentage;
+        playerPower             = gameParameter.PlayerPower;
         this.gameObject.SetActive(true);
     }
 

@@ -49,12 +49,14 @@ public class JobTests
     {
         var host = NewGame();
         BallBody(host).velocity = new Vector3(0, 0, 5);
-        host.Run("down 640 360");
+        host.Run("down 640 100");
         Assert.Equal(Vector3.zero, BallBody(host).velocity);
-        host.Run("move 740 460");
+        host.Run("move 690 150");
+        host.Run("move 740 200");
+        // The offset from the drag's start: 100 pixels are 1 unit, height scale 0.4 above 0.7.
         var position = host.Ball.transform.position;
         Assert.Equal(1.0f, position.x, 3);
-        Assert.True(position.y > 0.7f);
+        Assert.Equal(1.1f, position.y, 3);
         Assert.Equal(0.0f, position.z);
     }
 
