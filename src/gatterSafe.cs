@@ -20,18 +20,18 @@ public class gatterSafe : MonoBehaviour {
     public void SetGatterSafePos(float fWidth)
     {
         // Also returns this object's own Transform, which is left alone unless its name matches.
-        Transform[] tranceforms = GetComponentsInChildren<Transform>();
-        foreach(Transform translate in tranceforms)
+        Transform[] transforms = GetComponentsInChildren<Transform>();
+        foreach(Transform child in transforms)
         {
-            if (translate.name == "Left")
+            if (child.name == "Left")
             {
-                translate.position  = new Vector3(-fWidth * 0.5f, 
-                    translate.position.y, translate.position.z);
+                child.position  = new Vector3(-fWidth * 0.5f, 
+                    child.position.y, child.position.z);
             }
-            if(translate.name == "Right")
+            if(child.name == "Right")
             {
-                translate.position  = new Vector3(fWidth * 0.5f,
-                    translate.position.y, translate.position.z);
+                child.position  = new Vector3(fWidth * 0.5f,
+                    child.position.y, child.position.z);
             }
         }
     }
