@@ -22,7 +22,7 @@ public class GameParameter :MonoBehaviour
     /// <summary>
     /// Keyed by round number; GameRuler looks back one and two rounds for strike and spare bonuses.
     /// </summary>
-    public Dictionary<int, BowlingParam> bowlingParamas     =
+    public Dictionary<int, BowlingParam> bowlingParams      =
         new Dictionary<int, BowlingParam>();    //ボウリングのパラメータ保存場所
     public float PlayerPower    = 150.0f;      //ボールを投げる力
     public Vector3  UserHelperPower = new Vector3(0, 0, 0);     //ユーザーの力（投球補助）

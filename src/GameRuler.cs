@@ -44,18 +44,18 @@ public class GameRuler :MonoBehaviour
             // is a spare.
             if (gameParameter.throwCount == 0)
             {
-                gameParameter.bowlingParamas[gameParameter.GameRound]   = GameParameter.BowlingParam.Strike;
+                gameParameter.bowlingParams[gameParameter.GameRound]   = GameParameter.BowlingParam.Strike;
                 Debug.Log("ストライク");
             }
             else
             {
-                gameParameter.bowlingParamas[gameParameter.GameRound]   = GameParameter.BowlingParam.Spare;
+                gameParameter.bowlingParams[gameParameter.GameRound]   = GameParameter.BowlingParam.Spare;
                 Debug.Log("スペア");
             }
         }
         else
         {
-            gameParameter.bowlingParamas[gameParameter.GameRound]   = GameParameter.BowlingParam.Default;
+            gameParameter.bowlingParams[gameParameter.GameRound]   = GameParameter.BowlingParam.Default;
         }
 
         //ゲーム開始ラウンドと現在のラウンドが同様でない場合は得点計算を行う
@@ -63,7 +63,7 @@ public class GameRuler :MonoBehaviour
         {
             //1つ前のラウンドの確認
             //ストライクの場合
-            if (gameParameter.bowlingParamas[gameParameter.GameRound - 1] == GameParameter.BowlingParam.Strike)
+            if (gameParameter.bowlingParams[gameParameter.GameRound - 1] == GameParameter.BowlingParam.Strike)
             {
                 Debug.Log("ストライク時の得点計算");
                 // A double strike needs a round two back, which exists only when the last round
@@ -71,7 +71,7 @@ public class GameRuler :MonoBehaviour
                 if (gameParameter.GameStartRound != gameParameter.GameRound - 1)
                 {
                     //2つ前のラウンドもストライクの場合
-                    if (gameParameter.bowlingParamas[gameParameter.GameRound - 2] == GameParameter.BowlingParam.Strike)
+                    if (gameParameter.bowlingParams[gameParameter.GameRound - 2] == GameParameter.BowlingParam.Strike)
                     {
                         //投球回数が0の場合
                         if (gameParameter.throwCount == 0)
@@ -88,7 +88,7 @@ public class GameRuler :MonoBehaviour
             }
 
             //スペアの場合
-            if (gameParameter.bowlingParamas[gameParameter.GameRound - 1] == GameParameter.BowlingParam.Spare)
+            if (gameParameter.bowlingParams[gameParameter.GameRound - 1] == GameParameter.BowlingParam.Spare)
             {
                 Debug.Log("スペア時の得点計算");
                 //投球回数が0の場合
@@ -128,7 +128,7 @@ public class GameRuler :MonoBehaviour
 
         //既定数投げた場合とストライクの場合は次のフレームに進める
         if (gameParameter.throwCount >= gameParameter.RoundThrowNumber ||
-            gameParameter.bowlingParamas[(gameParameter.GameRound)] == GameParameter.BowlingParam.Strike)
+            gameParameter.bowlingParams[gameParameter.GameRound] == GameParameter.BowlingParam.Strike)
         {
             NextRound();
         }
