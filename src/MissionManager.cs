@@ -185,7 +185,7 @@ public class MissionManager: MonoBehaviour
         return execMissionNumber;
     }
 
-    public string  GetExecMissionColums(int index)
+    public string  GetExecMissionColumns(int index)
     {
         // Looks up the text through the running list, so the mission must have been registered
         // with a text.

@@ -28,8 +28,7 @@ public class MissionViewer : MonoBehaviour {
     {
         // missionIndex stays 0 because ChangeMissionIndex is never called here, so slot 0 is
         // shown.
-        string text = missionManager.GetExecMissionColums(missionIndex);
-        missionColumn.text  = text;
+        missionColumn.text  = missionManager.GetExecMissionColumns(missionIndex);
     }
 
     public  void ChangeMissionIndex(int index)
