@@ -1,4 +1,4 @@
-// One test for each job in the jobs list, played through the example's scenes and commands.
+// One test for each job of the game, played through the example's scenes and commands.
 using System.Linq;
 using UnityEngine;
 using Xunit;
